@@ -15,6 +15,7 @@ public class AttackTriggerT : MonoBehaviour {
 	public Transform modelprefab;
 
 	public bool noactive;
+	public bool flinch;
 
 	//メカニム設定
 	public bool mecanim;

@@ -20,7 +20,7 @@ public class Diamond : MonoBehaviour {
 			if(TrigThis){
 				Instantiate(GameController.ins.HitPartical,GameController.ins.HitPos.position , GameController.ins.HitPos.rotation);
 				GameController.ins.HitCSource.enabled = true;
-				other.GetComponent<AttackTriggerC>().flinch = true;
+				other.GetComponent<AttackTriggerT>().flinch = true;
 				GameController.ins.LevelFail(true);
 			}
 		}		

@@ -22,7 +22,7 @@ public class RotateObjectC : MonoBehaviour
 		{
 			Instantiate(GameController.ins.HitPartical, GameController.ins.HitPos.position, GameController.ins.HitPos.rotation);
 			GameController.ins.HitCSource.enabled = true;
-			other.GetComponent<AttackTriggerC>().flinch = true;
+			other.GetComponent<AttackTriggerT>().flinch = true;
 			other.GetComponent<StatusC>().Death();
 			GameController.ins.LevelFail(true);
 		}
