@@ -10,9 +10,13 @@ public static class Game
 {
     const string Usage = "commands: wait S | key space | click NAME | touch NAME | leave NAME | slider NAME V | pref KEY N | level N | show";
 
-    public static void Main()
+    static Game()
     {
         for (int i = 0; i < 3; i++) MadLevel.levels.Add(("Level " + (i + 1), MadLevel.Type.Level, "Level", i.ToString()));
+    }
+
+    public static void Main()
+    {
         Load("MainMenu");
         Console.WriteLine(Usage);
         for (string line; (line = Console.ReadLine()) != null;) Do(line);

@@ -45,6 +45,7 @@ public class GameController : MonoBehaviour
 		PlayerC.transform.position = P_Positions [LevelIndex].position;
         if (LevelIndex == 0)
         {
+            StartCoroutine("Wait_InstrcutionScene");
         }
 
 	}
