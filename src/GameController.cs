@@ -112,8 +112,7 @@ public class GameController : MonoBehaviour
 		stopTime = true;
 		// A completed level adds 500 plus 300 per level index; for example, index 2 adds 500 + 600
 		// = 1100.
-		int bonus = LevelIndex * 300;
-		PlayerPrefs.SetInt ("TotalScore", TotalScore + 500 + bonus);
+		PlayerPrefs.SetInt ("TotalScore", TotalScore + 500 + LevelIndex * 300);
 		// Re-read so the shown score matches the stored one.
 		TotalScore = PlayerPrefs.GetInt ("TotalScore");
 		succeScore.text = TotalScore.ToString ();
